@@ -58,10 +58,9 @@ namespace PELLANIA.Client.MySQL
                 sql += NULL[item.Key];
                 string autoIncrement = autoIncrements.ContainsKey(item.Key) ? autoIncrements[item.Key] : "";
                 sql += autoIncrement;
-                // The comment text is inserted without escaping, so a quote in it ends the
-                // literal. Every field gets an entry, even an empty one, so an empty comment still
-                // emits COMMENT ''.
-                string comment = Comment.ContainsKey(item.Key) ? "COMMENT '" + Comment[item.Key] + "'," : ",";
+                // The comment text is escaped like a value. Every field gets an entry, even an
+                // empty one, so an empty comment still emits COMMENT ''.
+                string comment = Comment.ContainsKey(item.Key) ? "COMMENT '" + EscapeSqlValue(Comment[item.Key]) + "'," : ",";
                 sql += comment + "\r\n";
             }
 
@@ -151,8 +150,8 @@ namespace PELLANIA.Client.MySQL
         internal static string GetAddRowsSQL(string DataBase, string TableName, DataTable addTable)
         {
             // IGNORE makes rows that hit duplicate keys or other ignorable errors get skipped
-            // rather than abort the batch. Every value is quoted as a string, including DBNull,
-            // which becomes ''.
+            // rather than abort the batch. Every value is quoted as a string, and DBNull is
+            // written as NULL.
             string SQL = $"INSERT IGNORE INTO `{DataBase}`.`{TableName}` (";
             foreach (DataColumn column in addTable.Columns)
             {
@@ -164,7 +163,7 @@ namespace PELLANIA.Client.MySQL
                 SQL += "(";
                 foreach (DataColumn column in addTable.Columns)
                 {
-                    SQL += $"'{EscapeSqlValue(row[column.ColumnName].ToString())}',";
+                    SQL += row[column.ColumnName] == DBNull.Value ? "NULL," : $"'{EscapeSqlValue(row[column.ColumnName].ToString())}',";
                 }
                 SQL = SQL.TrimEnd(',');
                 SQL += "),";
@@ -194,8 +193,8 @@ namespace PELLANIA.Client.MySQL
                     //判断是否为string
                     if (strType == type)
                     {
-                        // Only string columns are quoted. Other types are written raw, so an empty
-                        // non-string new value produces "col=".
+                        // Only string columns are quoted. Other types are written raw, and a
+                        // DBNull new value is written as NULL.
                         appendChar = "'";
                     }
 
@@ -203,7 +202,8 @@ namespace PELLANIA.Client.MySQL
                         $" ({addTable.Columns[c].ColumnName} is NULL OR {addTable.Columns[c].ColumnName}='') AND" :
                           $" {addTable.Columns[c].ColumnName}={appendChar}{EscapeSqlValue(addTable.Rows[i][c].ToString())}{appendChar} AND";
 
-                    update += $" {addTable.Columns[c].ColumnName}={appendChar}{EscapeSqlValue(addTable.Rows[i + 1][c].ToString())}{appendChar} ,";
+                    update += addTable.Rows[i + 1][c] == DBNull.Value ? $" {addTable.Columns[c].ColumnName}=NULL ," :
+                        $" {addTable.Columns[c].ColumnName}={appendChar}{EscapeSqlValue(addTable.Rows[i + 1][c].ToString())}{appendChar} ,";
                 }
                 update = update.TrimEnd(',');
                 where = where.TrimEnd('D').TrimEnd('N').TrimEnd('A');

@@ -643,10 +643,9 @@ namespace PELLANIA.Client.MySQL
             {
                 foreach (var dataBase in dataBases)
                 {
-                    // A database is skipped when its upper-cased name occurs anywhere inside the
-                    // system-database list string, so a user database whose name is a substring of
-                    // that list is skipped too.
-                    if (!MySQLSR.MySQLSystemDataBase.ToUpper().Contains(dataBase.Database.ToUpper()))
+                    // A database is skipped when its upper-cased name is one of the names in the
+                    // comma-separated system-database list.
+                    if (!MySQLSR.MySQLSystemDataBase.ToUpper().Split(',').Contains(dataBase.Database.ToUpper()))
                     {
                         GetValueInDataBase(connection, Content, Validition, dataBase.Database).Tables[0]
                             .ConvertList<FoundInfo>().ForEach(p => { if (p is FoundInfo info) { founds.Add(info); } });
