@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using MySql.Data.MySqlClient;
 using PELLANIA.Common.Base.ProcesseTrsformObject;
 using PELLANIA.Common.Core;
 using PELLANIA.MySQL.Models;
