@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using PELLANIA.Common.Base.ProcesseTrsformObject;
@@ -155,25 +156,29 @@ namespace Backend.Tests
         [Fact]
         public void J09_EditsATablesRows()
         {
-            var client = Server.Open("j9", out var db, "CREATE TABLE pet (id INT NOT NULL PRIMARY KEY, name VARCHAR(20) NULL, age INT NULL);" +
-                "INSERT INTO pet VALUES (1, 'rex', 3), (2, 'tom', 5);");
+            var client = Server.Open("j9", out var db, "CREATE TABLE pet (id INT NOT NULL PRIMARY KEY, name VARCHAR(20) NULL, `order` INT NULL, " +
+                "born DATETIME NULL, price DECIMAL(6,2) NULL); INSERT INTO pet VALUES (1, 'rex', 3, '2020-01-02 03:04:05', 1.50), (2, 'tom', 5, '2021-02-03 04:05:06', 2.25);");
             var content = client.GetTableContent(db, "pet");
             var rows = content.Tables[0];
-            rows.Rows.Add(3, "kit", 1);
+            rows.Rows.Add(3, "kit", 1, DBNull.Value, DBNull.Value);
             var pairs = rows.Clone();
             pairs.TableName = "pairs";
             pairs.ImportRow(rows.Rows[0]);
             rows.Rows[0]["name"] = "max";
-            rows.Rows[0]["age"] = 4;
-            pairs.Rows.Add(1, "max", 4);
+            pairs.Rows.Add(1, "max", 4, new DateTime(2027, 5, 6, 7, 8, 9), 3.75m);
             var deleted = rows.Clone();
             deleted.TableName = "deleted";
             deleted.ImportRow(rows.Rows[1]);
             content.Tables.Add(pairs);
             content.Tables.Add(deleted);
 
-            var result = client.CommitTableContent(db, "pet", content).Tables[0];
-            Assert.Equal(new[] { "1 max 4", "3 kit 1" }, result.Rows.Cast<DataRow>().Select(r => string.Join(" ", r.ItemArray)));
+            // A reserved word as a column name, a date and a decimal, written under a culture with a decimal comma.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try { client.CommitTableContent(db, "pet", content); }
+            finally { CultureInfo.CurrentCulture = culture; }
+            var result = client.RunCommand($"SELECT CONCAT_WS(' ', id, name, `order`, born, price) AS r FROM `{db}`.pet ORDER BY id").Column("r");
+            Assert.Equal(new[] { "1 max 4 2027-05-06 07:08:09 3.75", "3 kit 1" }, result);
         }
 
         [Fact]
@@ -185,6 +190,15 @@ namespace Backend.Tests
             Assert.True(client.RunCommand($"UPDATE `{db}`.n SET v = v + 10", out message), message);
             Assert.True(client.RunCommand($"SELECT SUM(v) AS s FROM `{db}`.n", out message, out var result), message);
             Assert.Equal("23", result.Column("s")[0]);
+            Assert.True(client.RunCommand($"UPDATE `{db}`.n SET v = v + 1", out message, out _), message);
+
+            // A CHAR(36) value that is no Guid makes the adapter fail; a single SELECT is read again
+            // as text, NULL kept, while a batch is not run again.
+            Assert.True(client.ExecuteSQL("CREATE TABLE g (u CHAR(36) NULL); INSERT INTO g VALUES (NULL), ('not a guid');", db, out message), message);
+            Assert.True(client.RunCommand($"SELECT u FROM `{db}`.g", out message, out result), message);
+            Assert.Equal(new object[] { DBNull.Value, "not a guid" }, result.Tables[0].Rows.Cast<DataRow>().Select(r => r["u"]));
+            Assert.False(client.RunCommand($"INSERT INTO `{db}`.n VALUES (3); SELECT u FROM `{db}`.g", out message, out _));
+            Assert.Equal("3", client.RunCommand($"SELECT COUNT(*) AS c FROM `{db}`.n").Column("c")[0]);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
 using PELLANIA.Common.Base.Interfaces;
 using BELVINOR.PELLANIA.MySQL.KeyWord;
@@ -191,19 +192,19 @@ namespace PELLANIA.Client.MySQL
 
                     var type = addTable.Columns[c].DataType;
                     //判断是否为string
-                    if (strType == type)
+                    if (strType == type || typeof(DateTime) == type)
                     {
-                        // Only string columns are quoted. Other types are written raw, and a
-                        // DBNull new value is written as NULL.
+                        // Only string and DateTime columns are quoted. Other types are written raw,
+                        // culture-independent, and a DBNull new value is written as NULL.
                         appendChar = "'";
                     }
 
                     where += string.IsNullOrEmpty(addTable.Rows[i][c].ToString()) ?
-                        $" ({addTable.Columns[c].ColumnName} is NULL OR {addTable.Columns[c].ColumnName}='') AND" :
-                          $" {addTable.Columns[c].ColumnName}={appendChar}{EscapeSqlValue(addTable.Rows[i][c].ToString())}{appendChar} AND";
+                        $" (`{addTable.Columns[c].ColumnName}` is NULL OR `{addTable.Columns[c].ColumnName}`='') AND" :
+                          $" `{addTable.Columns[c].ColumnName}`={appendChar}{EscapeSqlValue(ToSqlText(addTable.Rows[i][c]))}{appendChar} AND";
 
-                    update += addTable.Rows[i + 1][c] == DBNull.Value ? $" {addTable.Columns[c].ColumnName}=NULL ," :
-                        $" {addTable.Columns[c].ColumnName}={appendChar}{EscapeSqlValue(addTable.Rows[i + 1][c].ToString())}{appendChar} ,";
+                    update += addTable.Rows[i + 1][c] == DBNull.Value ? $" `{addTable.Columns[c].ColumnName}`=NULL ," :
+                        $" `{addTable.Columns[c].ColumnName}`={appendChar}{EscapeSqlValue(ToSqlText(addTable.Rows[i + 1][c]))}{appendChar} ,";
                 }
                 update = update.TrimEnd(',');
                 where = where.TrimEnd('D').TrimEnd('N').TrimEnd('A');
@@ -225,7 +226,7 @@ namespace PELLANIA.Client.MySQL
                     // Every column goes into the WHERE clause, so a row is deleted only if all
                     // values match, and all matching duplicates are deleted too.
                     string formattedValue = FormatValueForSql(addTable.Rows[i][c], addTable.Columns[c].DataType);
-                    where += $" {addTable.Columns[c].ColumnName} {formattedValue} and";
+                    where += $" `{addTable.Columns[c].ColumnName}` {formattedValue} and";
                 }
                 where = where.TrimEnd('d').TrimEnd('n').TrimEnd('a');
                 SQL += " where " + where + ";";
@@ -246,7 +247,7 @@ namespace PELLANIA.Client.MySQL
             if (dataType == typeof(DateTime))
             {
                 // 日期时间格式化
-                return $"= '{((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.fffffff")}'";
+                return $"= '{((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.fffffff", CultureInfo.InvariantCulture)}'";
             }
             else if (dataType == typeof(bool))
             {
@@ -261,8 +262,15 @@ namespace PELLANIA.Client.MySQL
             else
             {
                 // 默认情况下，将值转换为字符串并用单引号括起来
-                return $"= '{EscapeSqlValue(value.ToString())}'";
+                return $"= '{EscapeSqlValue(Convert.ToString(value, CultureInfo.InvariantCulture))}'";
             }
+        }
+
+        private static string ToSqlText(object value)
+        {
+            // DateTime values take MySQL's literal form; others are written as in the invariant
+            // culture, so a decimal keeps its point.
+            return value is DateTime dateTime ? dateTime.ToString("yyyy-MM-dd HH:mm:ss.ffffff", CultureInfo.InvariantCulture) : Convert.ToString(value, CultureInfo.InvariantCulture);
         }
 
         private static string EscapeSqlValue(string value)

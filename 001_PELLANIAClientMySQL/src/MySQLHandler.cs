@@ -44,10 +44,10 @@ namespace PELLANIA.Client.MySQL
             }
             catch (Exception ex)
             {
-                // A Guid column that the adapter cannot convert raises this message; the query is
-                // then run a second time through ExecuteSQLCommand, which turns Guid values into
-                // strings, so a statement that changes data can take effect twice on this path.
-                if (ex.Message.Contains("Unrecognized Guid format"))
+                // A Guid column that the adapter cannot convert raises this message; a single
+                // statement is then run a second time through ExecuteSQLCommand, which turns Guid
+                // values into strings. A batch is not run again, so its changes take effect once.
+                if (ex.Message.Contains("Unrecognized Guid format") && !SQLText.Trim().TrimEnd(';').Contains(';'))
                 {
                     ds = ExecuteSQLCommand(SQLText, connection);
                 }
@@ -91,12 +91,12 @@ namespace PELLANIA.Client.MySQL
                             System.Data.DataRow dr = dt.NewRow();
                             for (int i = 0; i < reader.FieldCount; i++)
                             {
-                                // The Guid check is made per field on every row; GetFieldType
-                                // depends only on the column, so the result is the same for each
-                                // row.
+                                // The Guid check is made per field on every row, as the
+                                // reported type can change with the values read. A NULL Guid stays
+                                // DBNull.
                                 if (reader.GetFieldType(i) == typeof(Guid))
                                 {
-                                    dr[i] = ((Guid)reader.GetValue(i)).ToString();
+                                    dr[i] = reader.IsDBNull(i) ? DBNull.Value : ((Guid)reader.GetValue(i)).ToString();
                                 }
                                 else
                                 {
@@ -148,10 +148,9 @@ namespace PELLANIA.Client.MySQL
         public static bool ExecuteCommandBySQL(MySqlConnection connection, string SQL, out DataSet result)
         {
             result = ExecuteSQL(SQL, connection);
-            // True only when the statement produced at least one result table, so a statement that
-            // returns no rows but a schema still counts, while a plain UPDATE or DDL with no
-            // result set yields false.
-            return (result != null && result.Tables.Count > 0);
+            // ExecuteSQL throws on failure, so any statement that runs, with or without a result
+            // set, yields true.
+            return (result != null);
         }
 
         /// <summary>
