@@ -12,7 +12,7 @@ using Xunit;
 namespace Backend.Tests
 {
     /// <summary>
-    /// One test a job of JOBS.md, through PELLANIACore and the IVDMClient it hands out.
+    /// One test for each thing the caller does, through PELLANIACore and the IVDMClient it hands out.
     /// </summary>
     public class JobTests
     {
@@ -29,7 +29,7 @@ namespace Backend.Tests
             "INSERT INTO orders VALUES (1, 1, 'needle in a haystack');";
 
         [Fact]
-        public void J01_Initialize_LoadsKeywordsMappingsAndCharsets()
+        public void Initialize_LoadsKeywordsMappingsAndCharsets()
         {
             var core = new PELLANIACore();
             core.Initialize();
@@ -39,7 +39,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J02_GetClient_KeepsOneClientPerConnector()
+        public void GetClient_KeepsOneClientPerConnector()
         {
             var core = new PELLANIACore();
             core.Initialize();
@@ -65,11 +65,11 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J03_TestConnect_OpensOrReportsNumberAndText()
+        public void TestConnect_OpensOrReportsNumberAndText()
         {
             var core = new PELLANIACore();
             core.Initialize();
-            var info = new ConnectInfo { ConnectorID = "j3", ClientName = "j3" };
+            var info = new ConnectInfo { ConnectorID = "connect", ClientName = "connect" };
             var client = core.GetClient(info);
             Assert.True(client.TestConnect(info, out var conn, out var message));
             Assert.Equal(ConnectionState.Open, conn.State);
@@ -82,9 +82,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J04_Browse_ListsTheServerTree()
+        public void Browse_ListsTheServerTree()
         {
-            var client = Server.Open("j4", out var db, Shop);
+            var client = Server.Open("browse", out var db, Shop);
             var key = client.ColumnKey;
             Assert.Contains(db, client.GetDataBases().Column(key.DataBaseNameColumnName));
             Assert.Equal(new[] { "customer", "orders" }, client.GetTablesByDataBase(db).Column(key.TableNameColumnName));
@@ -95,9 +95,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J05_ListsEnginesCharsetsAndPlugins()
+        public void ListsEnginesCharsetsAndPlugins()
         {
-            var client = Server.Open("j5", out _);
+            var client = Server.Open("lists", out _);
             var key = client.ColumnKey;
             Assert.Contains("InnoDB", client.GetEngines().Column(key.EngineName));
             Assert.Contains("utf8mb4", client.GetCharSets().Column(key.CharSetName));
@@ -105,9 +105,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J06_ListsFieldsAndTriggers()
+        public void ListsFieldsAndTriggers()
         {
-            var client = Server.Open("j6", out var db, Shop);
+            var client = Server.Open("fields", out var db, Shop);
             var key = client.ColumnKey;
             var fields = client.GetTableFieldInfo(db, "customer");
             Assert.Equal(new[] { "id", "name", "price" }, fields.Column(key.FieldName));
@@ -116,9 +116,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J07_CreatesATableFromAFieldGrid()
+        public void CreatesATableFromAFieldGrid()
         {
-            var client = Server.Open("j7", out var db);
+            var client = Server.Open("create", out var db);
             var grid = client.GetCreateTableDataSet().Tables[0];
             grid.Rows.Add("id", "int", 0u, 0u, true, true, true, "key");
             grid.Rows.Add("name", "varchar", 20u, 0u, false, false, false, "");
@@ -134,9 +134,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J08_OpensATableInTheDesigner()
+        public void OpensATableInTheDesigner()
         {
-            var client = Server.Open("j8", out var db, Shop);
+            var client = Server.Open("design", out var db, Shop);
             var design = client.GetDesignTableDataSet(db, "customer");
             var id = design.Tables[0].Rows[0];
             Assert.Equal(("id", "int", true, true, true), ((string)id["FieldName"], (string)id["FieldType"], (bool)id["FieldIsPrimary"], (bool)id["FieldIsNull"], (bool)id["FieldIsAuto"]));
@@ -154,9 +154,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J09_EditsATablesRows()
+        public void EditsATablesRows()
         {
-            var client = Server.Open("j9", out var db, "CREATE TABLE pet (id INT NOT NULL PRIMARY KEY, name VARCHAR(20) NULL, `order` INT NULL, " +
+            var client = Server.Open("rows", out var db, "CREATE TABLE pet (id INT NOT NULL PRIMARY KEY, name VARCHAR(20) NULL, `order` INT NULL, " +
                 "born DATETIME NULL, price DECIMAL(6,2) NULL); INSERT INTO pet VALUES (1, 'rex', 3, '2020-01-02 03:04:05', 1.50), (2, 'tom', 5, '2021-02-03 04:05:06', 2.25);");
             var content = client.GetTableContent(db, "pet");
             var rows = content.Tables[0];
@@ -182,9 +182,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J10_RunsSql()
+        public void RunsSql()
         {
-            var client = Server.Open("j10", out var db);
+            var client = Server.Open("sql", out var db);
             Assert.True(client.ExecuteSQL("CREATE TABLE n (v INT); INSERT INTO n VALUES (1), (2);", db, out var message), message);
             Assert.Equal("2", client.RunCommand($"SELECT COUNT(*) AS c FROM `{db}`.n").Column("c")[0]);
             Assert.True(client.RunCommand($"UPDATE `{db}`.n SET v = v + 10", out message), message);
@@ -202,9 +202,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J11_RunsAScriptWithProgressCallbacks()
+        public void RunsAScriptWithProgressCallbacks()
         {
-            var client = Server.Open("j11", out var db);
+            var client = Server.Open("script", out var db);
             int executed = 0, completed = 0, errors = 0;
             var ok = client.ExecuteSQLFile("CREATE TABLE s (v INT);\nINSERT INTO s VALUES (1);\nINSERT INTO s VALUES (2);", db,
                 (s, e) => errors++, (s, e) => executed++, (s, e) => completed++, out var message);
@@ -214,9 +214,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J12_ShowsPropertiesOfALinkADatabaseAndATable()
+        public void ShowsPropertiesOfALinkADatabaseAndATable()
         {
-            var client = Server.Open("j12", out var db, Shop);
+            var client = Server.Open("properties", out var db, Shop);
             var link = Assert.IsType<MySQLLinkInfo>(client.GetLinkProperty());
             Assert.Equal("backend", link.NormalValues["User"]);
             Assert.Contains("MariaDB", link.NormalValues["Version"]);
@@ -237,9 +237,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J13_FindsAValueInADatabaseAndInTheServer()
+        public void FindsAValueInADatabaseAndInTheServer()
         {
-            var client = Server.Open("j13", out var db, Shop);
+            var client = Server.Open("find", out var db, Shop);
             var found = client.GetValueInDataBase("haystack", "IS NOT NULL", db).Tables[0];
             Assert.Equal(new object[] { db, "orders", "note", "needle in a haystack" }, Assert.Single(found.Rows.Cast<DataRow>()).ItemArray);
             var server = client.GetValueInServer("needle in a hay", "IS NOT NULL").Tables[0];
@@ -247,9 +247,9 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J14_BacksUpADatabaseOrATable()
+        public void BacksUpADatabaseOrATable()
         {
-            var client = Server.Open("j14", out var db, Shop);
+            var client = Server.Open("backup", out var db, Shop);
             var dir = Directory.CreateTempSubdirectory().FullName;
             string Dump(Func<string, (bool, string)> backup, string name)
             {
@@ -278,7 +278,7 @@ namespace Backend.Tests
             Assert.Contains("CREATE TABLE `orders`", tableNoData);
             Assert.DoesNotContain("INSERT INTO", tableNoData);
 
-            var copy = Server.Open("j14_copy", out var copyDb);
+            var copy = Server.Open("backup_copy", out var copyDb);
             Assert.True(copy.ExecuteSQLFile(all, copyDb, (s, e) => { }, (s, e) => { }, (s, e) => { }, out message), message);
             Assert.Equal(new[] { "list_customers" }, copy.GetProcedureByDataBase(copyDb).Column("ROUTINE_NAME"));
             Assert.Equal(new[] { "upper_name" }, copy.GetTableTriggerInfo(copyDb, "customer").Column("TRIGGER_NAME"));
@@ -289,18 +289,18 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J15_ReadsSeveralTablesAtOnce()
+        public void ReadsSeveralTablesAtOnce()
         {
-            var client = Server.Open("j15", out var db, Shop);
+            var client = Server.Open("data", out var db, Shop);
             var data = client.GetTableData(db, new List<string> { "customer", "orders" });
             Assert.Equal(new[] { "ANN", "BOB" }, data.Tables["customer"].Rows.Cast<DataRow>().Select(r => r["name"]));
             Assert.Equal("needle in a haystack", data.Tables["orders"].Rows[0]["note"]);
         }
 
         [Fact]
-        public void J16_ShowsTheCreateTextOfRoutinesEventsAndTriggers()
+        public void ShowsTheCreateTextOfRoutinesEventsAndTriggers()
         {
-            var client = Server.Open("j16", out var db, Shop);
+            var client = Server.Open("routines", out var db, Shop);
             Assert.Contains("SELECT * FROM customer", client.GetProcedureSQL(db, "list_customers").Column("Create Procedure")[0]);
             Assert.Contains("RETURN x * 2", client.GetFunctionSQL(db, "twice").Column("Create Function")[0]);
             Assert.Contains("EVERY 1 DAY", client.GetEventSQL(db, "purge_orders").Column("Create Event")[0]);
@@ -308,7 +308,7 @@ namespace Backend.Tests
         }
 
         [Fact]
-        public void J17_BuildsTerminalAndMonitorArguments()
+        public void BuildsTerminalAndMonitorArguments()
         {
             var connect = new Connect { Server = "db1", UserID = "root", Password = "pw", Port = 3306, DataBase = "shop" };
             Assert.Equal("-hdb1 -uroot -ppw -P3306", connect.GetMySqlClientArguments());
