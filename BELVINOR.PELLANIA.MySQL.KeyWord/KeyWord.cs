@@ -10,7 +10,7 @@ namespace BELVINOR.PELLANIA.MySQL.KeyWord
     {
         public List<IMySQLCharSet> GetCharSets()
         {
-            List<IMySQLCharSet> umls = new List<IMySQLCharSet>();
+            List<IMySQLCharSet> charSets = new List<IMySQLCharSet>();
             string str = Properties.Resources.charset;
             // The resource is a string, so it is re-encoded as UTF-8 bytes for XmlDocument.Load;
             // an encoding declaration in the XML that disagrees can cause a load error.
@@ -35,10 +35,10 @@ namespace BELVINOR.PELLANIA.MySQL.KeyWord
                         var cr = ((XmlNode)item).Attributes["rule"].Value;
                         c.Collate.Add(cr);
                     }
-                    umls.Add(c);
+                    charSets.Add(c);
                 }
             }
-            return umls;
+            return charSets;
         }
 
         public List<string> GetKeyWords()

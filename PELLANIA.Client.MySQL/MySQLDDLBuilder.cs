@@ -174,23 +174,23 @@ namespace PELLANIA.Client.MySQL
             return SQL;
 
         }
-        internal static string GetModifyRowSQL(string DataBase, string TableName, DataTable addTable)
+        internal static string GetModifyRowSQL(string DataBase, string TableName, DataTable modifyTable)
         {
             string SQL = "";
             Type strType = typeof(string);
             // Rows come in pairs: row i holds the old values used in WHERE, and row i+1 holds the
             // new values. An odd row count throws on the last row.
-            for (int i = 0; i < addTable.Rows.Count; i = i + 2)
+            for (int i = 0; i < modifyTable.Rows.Count; i = i + 2)
             {
                 SQL += $"UPDATE `{DataBase}`.`{TableName}` SET ";
                 string update = "";
                 string where = "";
-                for (int c = 0; c < addTable.Columns.Count; c++)
+                for (int c = 0; c < modifyTable.Columns.Count; c++)
                 {
                     //是否用单引号
                     string appendChar = "";
 
-                    var type = addTable.Columns[c].DataType;
+                    var type = modifyTable.Columns[c].DataType;
                     //判断是否为string
                     if (strType == type || typeof(DateTime) == type)
                     {
@@ -199,12 +199,12 @@ namespace PELLANIA.Client.MySQL
                         appendChar = "'";
                     }
 
-                    where += string.IsNullOrEmpty(addTable.Rows[i][c].ToString()) ?
-                        $" (`{addTable.Columns[c].ColumnName}` is NULL OR `{addTable.Columns[c].ColumnName}`='') AND" :
-                          $" `{addTable.Columns[c].ColumnName}`={appendChar}{EscapeSqlValue(ToSqlText(addTable.Rows[i][c]))}{appendChar} AND";
+                    where += string.IsNullOrEmpty(modifyTable.Rows[i][c].ToString()) ?
+                        $" (`{modifyTable.Columns[c].ColumnName}` is NULL OR `{modifyTable.Columns[c].ColumnName}`='') AND" :
+                          $" `{modifyTable.Columns[c].ColumnName}`={appendChar}{EscapeSqlValue(ToSqlText(modifyTable.Rows[i][c]))}{appendChar} AND";
 
-                    update += addTable.Rows[i + 1][c] == DBNull.Value ? $" `{addTable.Columns[c].ColumnName}`=NULL ," :
-                        $" `{addTable.Columns[c].ColumnName}`={appendChar}{EscapeSqlValue(ToSqlText(addTable.Rows[i + 1][c]))}{appendChar} ,";
+                    update += modifyTable.Rows[i + 1][c] == DBNull.Value ? $" `{modifyTable.Columns[c].ColumnName}`=NULL ," :
+                        $" `{modifyTable.Columns[c].ColumnName}`={appendChar}{EscapeSqlValue(ToSqlText(modifyTable.Rows[i + 1][c]))}{appendChar} ,";
                 }
                 update = update.TrimEnd(',');
                 where = where.TrimEnd('D').TrimEnd('N').TrimEnd('A');
@@ -212,21 +212,21 @@ namespace PELLANIA.Client.MySQL
             }
             return SQL;
         }
-        internal static string GetDeleteRowSQL(string DataBase, string TableName, DataTable addTable)
+        internal static string GetDeleteRowSQL(string DataBase, string TableName, DataTable deleteTable)
         {
             string SQL = "";
 
-            for (int i = 0; i < addTable.Rows.Count; i++)
+            for (int i = 0; i < deleteTable.Rows.Count; i++)
             {
                 SQL += $"delete from `{DataBase}`.`{TableName}` ";
                 string where = "";
-                for (int c = 0; c < addTable.Columns.Count; c++)
+                for (int c = 0; c < deleteTable.Columns.Count; c++)
                 {
 
                     // Every column goes into the WHERE clause, so a row is deleted only if all
                     // values match, and all matching duplicates are deleted too.
-                    string formattedValue = FormatValueForSql(addTable.Rows[i][c], addTable.Columns[c].DataType);
-                    where += $" `{addTable.Columns[c].ColumnName}` {formattedValue} and";
+                    string formattedValue = FormatValueForSql(deleteTable.Rows[i][c], deleteTable.Columns[c].DataType);
+                    where += $" `{deleteTable.Columns[c].ColumnName}` {formattedValue} and";
                 }
                 where = where.TrimEnd('d').TrimEnd('n').TrimEnd('a');
                 SQL += " where " + where + ";";
