@@ -213,7 +213,7 @@ namespace PELLANIA.Client.MySQL
         /// <summary>
         /// Pure string building. This does not touch the server.
         /// </summary>
-        public string BuildCreateTableSQL(System.Data.DataTable fields, string TableName, string DataBase, string CharSet, string Collate, string Engine)
+        public string BuildCreateTableSQL(DataTable fields, string TableName, string DataBase, string CharSet, string Collate, string Engine)
         {
             return MySQLDDLBuilder.BuildCreateTableDDL(fields, TableName, DataBase, CharSet, Collate, Engine);
         }
@@ -223,7 +223,7 @@ namespace PELLANIA.Client.MySQL
             return MySQLHandler.GetCharSet(connection);
         }
 
-        public System.Data.DataSet GetCreateTableDataSet()
+        public DataSet GetCreateTableDataSet()
         {
             return MySQLHandler.GetCreateTableDataSet();
         }
@@ -238,17 +238,17 @@ namespace PELLANIA.Client.MySQL
             return MySQLHandler.GetDataBase(connection);
         }
 
-        public System.Data.DataSet GetEngines()
+        public DataSet GetEngines()
         {
             return MySQLHandler.GetEngines(connection);
         }
 
-        public System.Data.DataSet GetEventByDataBase(string DataBaseName)
+        public DataSet GetEventByDataBase(string DataBaseName)
         {
             return MySQLHandler.GetEventByDataBase(connection, DataBaseName);
         }
 
-        public System.Data.DataSet GetFunctionByDataBase(string DataBaseName)
+        public DataSet GetFunctionByDataBase(string DataBaseName)
         {
             return MySQLHandler.GetFunctionByDataBase(connection, DataBaseName);
         }

@@ -25,7 +25,7 @@ namespace PELLANIA.Client.MySQL
             var ds = new DataSet();
             try
             {
-                if (connection != null && connection.State == System.Data.ConnectionState.Closed)
+                if (connection != null && connection.State == ConnectionState.Closed)
                 {
                     connection.Open();
                 }
@@ -70,15 +70,15 @@ namespace PELLANIA.Client.MySQL
             var ds = new DataSet();
             try
             {
-                if (connection != null && connection.State == System.Data.ConnectionState.Closed)
+                if (connection != null && connection.State == ConnectionState.Closed)
                 {
                     connection.Open();
                 }
                 if (connection != null)
                 {
-                    using (var reader = (MySqlDataReader)(new MySqlCommand(SQLText, connection).ExecuteReader()))
+                    using (var reader = new MySqlCommand(SQLText, connection).ExecuteReader())
                     {
-                        System.Data.DataTable dt = new System.Data.DataTable();
+                        DataTable dt = new DataTable();
                         for (int i = 0; i < reader.FieldCount; i++)
                         {
                             // Every column is typed as string, so the table this method returns
@@ -88,7 +88,7 @@ namespace PELLANIA.Client.MySQL
                         }
                         while (reader.Read())
                         {
-                            System.Data.DataRow dr = dt.NewRow();
+                            DataRow dr = dt.NewRow();
                             for (int i = 0; i < reader.FieldCount; i++)
                             {
                                 // The Guid check is made per field on every row, as the
@@ -163,16 +163,15 @@ namespace PELLANIA.Client.MySQL
         {
             var command = new MySqlCommand(SQL, connection);
 
-            if (connection != null && connection.State == System.Data.ConnectionState.Closed)
+            if (connection != null && connection.State == ConnectionState.Closed)
             {
                 connection.Open();
             }
 
             var result = command.ExecuteNonQuery();
 
-            // ExecuteNonQuery returns -1 for statements with no affected-row count, such as most
-            // DDL, so those report false here, while an UPDATE that matches zero rows reports
-            // true.
+            // ExecuteNonQuery returns the affected-row count, 0 for DDL and for an UPDATE that
+            // matches no rows, so those report true; only a negative count reports false.
             return (result >= 0);
 
         }
@@ -185,7 +184,7 @@ namespace PELLANIA.Client.MySQL
         /// <returns>执行的语句数大于0时返回true，否则返回false</returns>
         public static bool ExecuteSQL(MySqlConnection connection, string SQL)
         {
-            if (connection != null && connection.State == System.Data.ConnectionState.Closed)
+            if (connection != null && connection.State == ConnectionState.Closed)
             {
                 connection.Open();
             }
@@ -497,18 +496,18 @@ namespace PELLANIA.Client.MySQL
             dt_Charset.Columns.Add(dc_CharSetName);
             dt_Charset.Columns.Add(dc_CollateName);
             dt_Charset.Columns.Add(dc_CreateSQL);
-            var str = dt_Charset.NewRow();
-            str[dc_EngineName] = tablesInfo!.ENGINE;
+            var row = dt_Charset.NewRow();
+            row[dc_EngineName] = tablesInfo!.ENGINE;
             // Column 1 of the create-table result is taken as the CREATE statement text, and the
             // charset is read out of it; the collation comes from the table list instead.
-            str[dc_CharSetName] = table.Rows[0][1].ToString().GetCharsetFromSQL();
-            str[dc_CollateName] = tablesInfo.TABLE_COLLATION;
+            row[dc_CharSetName] = table.Rows[0][1].ToString().GetCharsetFromSQL();
+            row[dc_CollateName] = tablesInfo.TABLE_COLLATION;
             // The modify-statement prefix is filled in with database and table names here so the
             // designer can append column changes to it.
-            str[dc_CreateSQL] = MySQLSR.GetModifySQLPrefix.Replace(MySQLSR.DataBaseName, DataBase).Replace(MySQLSR.TableName, TableName);
-            dt_Charset.Rows.Add(str);
+            row[dc_CreateSQL] = MySQLSR.GetModifySQLPrefix.Replace(MySQLSR.DataBaseName, DataBase).Replace(MySQLSR.TableName, TableName);
+            dt_Charset.Rows.Add(row);
             // As with the field rows, the settings row starts Unchanged.
-            str.AcceptChanges();
+            row.AcceptChanges();
             // Table 0 is the field layout and table 1 the engine, charset, collation and statement
             // prefix; callers read them by index.
             ds.Tables.Add(dt);
@@ -573,9 +572,9 @@ namespace PELLANIA.Client.MySQL
             }
             // After the writes, the table content is read again so the caller gets the rows as the
             // server now holds them.
-            var adaper = new MySqlDataAdapter(MySQLSR.GetTableContent.Replace(MySQLSR.DataBaseName, DataBase).Replace(MySQLSR.TableName, TableName), connection);
+            var adapter = new MySqlDataAdapter(MySQLSR.GetTableContent.Replace(MySQLSR.DataBaseName, DataBase).Replace(MySQLSR.TableName, TableName), connection);
             var ds = new DataSet();
-            adaper.Fill(ds);
+            adapter.Fill(ds);
             return ds;
         }
         /// <summary>
@@ -669,17 +668,12 @@ namespace PELLANIA.Client.MySQL
             GetTablesByDataBase(connection, DataBase).Tables[0].ConvertList<TablesInfo>().ForEach(p => { if (p is TablesInfo table) { tables.Add(table); } });
             if (tables != null && tables.Count > 0)
             {
-                var founds = new List<FoundInfo>();
                 for (var i = 0; i < tables.Count; i++)
                 {
                     var table = tables[i];
                     // table.TABLE_SCHEMA is passed as the database argument, so the schema
                     // reported by the table list is used rather than the DataBase parameter.
-                    GetValueInTable(connection, Content, Validition, table.TABLE_NAME, table.TABLE_SCHEMA).ForEach(founds.Add);
-                }
-                foreach (var found in founds)
-                {
-                    AllFounds.Add(found);
+                    GetValueInTable(connection, Content, Validition, table.TABLE_NAME, table.TABLE_SCHEMA).ForEach(AllFounds.Add);
                 }
             }
             return AllFounds.ConvertDataSet();
@@ -691,33 +685,33 @@ namespace PELLANIA.Client.MySQL
             var fields = new List<FieldsInfo>();
             GetTableFieldDataSet(connection, DataBase, TableName).Tables[0].ConvertList<FieldsInfo>().ForEach(p => { if (p is FieldsInfo field) { fields.Add(field); } });
             //构建筛选字段内容
-            string Data_Types = "";
+            string columnQueries = "";
             foreach (var field in fields)
             {
                 // Only columns whose lower-cased DATA_TYPE is one of the space-separated string
                 // types are searched; a table with none of them produces no query.
                 if (MySQLSR.DataStringTypes.Split(' ').Any(s => s == field.DATA_TYPE.ToLower()))
                 {
-                    Data_Types += MySQLSR.FindContext_Content.Replace(MySQLSR.FieldName, field.COLUMN_NAME).Replace(MySQLSR.TableName, TableName).Replace(MySQLSR.DataBaseName, DataBase);
+                    columnQueries += MySQLSR.FindContext_Content.Replace(MySQLSR.FieldName, field.COLUMN_NAME).Replace(MySQLSR.TableName, TableName).Replace(MySQLSR.DataBaseName, DataBase);
                 }
             }
-            if (!string.IsNullOrEmpty(Data_Types))
+            if (!string.IsNullOrEmpty(columnQueries))
             {
                 // Each per-column fragment ends with the field suffix; its length is cut from the
                 // end of the joined text so the last fragment has no trailing joiner. For example,
                 // with a three-character suffix and 40 characters built, the first 37 are kept.
-                var removeLength = Data_Types.Length - MySQLSR.FindFieldContent_Suffix.Length;
-                Data_Types = Data_Types[0..removeLength];
+                var removeLength = columnQueries.Length - MySQLSR.FindFieldContent_Suffix.Length;
+                columnQueries = columnQueries[0..removeLength];
                 // The prefix, the per-column parts and the validation clause are joined in this
                 // order; the content filter, if any, is appended after them.
-                var CommandText = MySQLSR.FindContext_Prefix.Replace(MySQLSR.DataBaseName, DataBase) + Data_Types + MySQLSR.FindContext_Suffix_EX.Replace(MySQLSR.ValiditionName, Validition);
+                var CommandText = MySQLSR.FindContext_Prefix.Replace(MySQLSR.DataBaseName, DataBase) + columnQueries + MySQLSR.FindContext_Suffix_EX.Replace(MySQLSR.ValiditionName, Validition);
                 //搜索非全部时进行检索
                 if (!string.IsNullOrEmpty(Content))
                 {
                     // Content is escaped with MySqlHelper.EscapeString before it is placed in the
                     // SQL text.
-                    var extrStr = MySQLSR.FindContext_By_Content.Replace(MySQLSR.ContentName, MySqlHelper.EscapeString(Content));
-                    CommandText = CommandText + extrStr;
+                    var contentFilter = MySQLSR.FindContext_By_Content.Replace(MySQLSR.ContentName, MySqlHelper.EscapeString(Content));
+                    CommandText = CommandText + contentFilter;
                 }
                 RunCommand(CommandText, connection).Tables[0].ConvertList<FoundInfo>().ForEach(p => { if (p is FoundInfo info) { founds.Add(info); } });
             }
@@ -734,15 +728,14 @@ namespace PELLANIA.Client.MySQL
         public static DataSet GetTableData(MySqlConnection connection, string DataBase, List<string> tableList)
         {
             DataSet result = new();
-            if (connection != null && connection.State == System.Data.ConnectionState.Closed)
+            if (connection != null && connection.State == ConnectionState.Closed)
             {
                 connection.Open();
             }
             tableList.ForEach(p =>
             {
                 var reader = new MySqlCommand(MySQLSR.GetTableContent.Replace(MySQLSR.DataBaseName, DataBase).Replace(MySQLSR.TableName, p), connection).ExecuteReader();
-                // The schema is read once to build the columns; the loop below asks for it again
-                // on every row for the column count.
+                // The schema is read once; it gives the columns and their count.
                 var schema = reader.GetColumnSchema().ToList();
                 var table = new DataTable();
                 // Each DataTable is named after its source table so tables in the result can be
@@ -754,7 +747,7 @@ namespace PELLANIA.Client.MySQL
                 while (reader.Read())
                 {
                     var dr = table.NewRow();
-                    for (var i = 0; i < reader.GetColumnSchema().Count; i++)
+                    for (var i = 0; i < schema.Count; i++)
                     {
                         dr[i] = reader.GetValue(i);
                     }

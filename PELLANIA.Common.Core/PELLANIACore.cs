@@ -19,8 +19,8 @@ namespace PELLANIA.Common.Core
         {
             // Both registries are cleared here, so calling Initialize again drops every client
             // handed out before.
-            PELLANIA.Common.Core.Managers.PELLANIAClientManager.Initialize();
-            PELLANIA.Common.Core.Managers.MetaDataClientManager.Initialize();
+            PELLANIAClientManager.Initialize();
+            MetaDataClientManager.Initialize();
             // The three lists below are all read from this one instance, so it has to exist before
             // they are filled.
             KeyWord = new BELVINOR.PELLANIA.MySQL.KeyWord.KeyWord();
