@@ -260,7 +260,7 @@ namespace PELLANIA.Client.MySQL
 
         public DataSet GetPlugins()
         {
-            return MySQLHandler.GetPlugine(connection);
+            return MySQLHandler.GetPlugins(connection);
         }
 
         public DataSet GetProcedureByDataBase(string DataBaseName)

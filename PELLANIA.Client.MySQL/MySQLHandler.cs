@@ -365,7 +365,7 @@ namespace PELLANIA.Client.MySQL
         /// <param name="connection"></param>
         /// <returns></returns>
 
-        public static DataSet GetPlugine(MySqlConnection connection)
+        public static DataSet GetPlugins(MySqlConnection connection)
         {
             return ExecuteSQL(MySQLSR.GetPluginSQL, connection);
         }
