@@ -244,12 +244,7 @@ namespace PELLANIA.Client.MySQL
             }
 
             // 根据数据类型格式化值
-            if (dataType == typeof(DateTime))
-            {
-                // 日期时间格式化
-                return $"= '{((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss.fffffff", CultureInfo.InvariantCulture)}'";
-            }
-            else if (dataType == typeof(bool))
+            if (dataType == typeof(bool))
             {
                 // 布尔值格式化
                 return (bool)value == false ? "= 0" : "= 1";
@@ -262,7 +257,8 @@ namespace PELLANIA.Client.MySQL
             else
             {
                 // 默认情况下，将值转换为字符串并用单引号括起来
-                return $"= '{EscapeSqlValue(Convert.ToString(value, CultureInfo.InvariantCulture))}'";
+                // DateTime values included, in the same literal form as in updates.
+                return $"= '{EscapeSqlValue(ToSqlText(value))}'";
             }
         }
 
